@@ -1,0 +1,50 @@
+using UnityEngine;
+
+public class Candy : MonoBehaviour {
+
+    bool canAddPoint;
+    public GameObject prog;
+    float progressbarOldValue;
+    // Use this for initialization
+    void Start () {
+        canAddPoint = false;
+        // Every candy is destroyed 10 seconds after it spawns, whether it scored or not.
+        Invoke("Deactiveobject", 10);
+    }
+
+    void OnCollisionEnter(Collision other)
+    {
+
+        // A candy scores when the object it hits is named like its texture, and only once.
+        if (other.gameObject.name == gameObject.GetComponent<UITexture>().mainTexture.name 
+            && canAddPoint == false)
+        {
+            canAddPoint = true;
+            progressbarOldValue = prog.gameObject.GetComponent<UIProgressBar>().value;
+            // Each match adds 0.05, filled in 0.005 steps every 0.02 s, so about ten ticks.
+            progressbarOldValue = progressbarOldValue + 0.05f;
+            InvokeRepeating("FillProgressBar1", 0.001f, 0.02f);
+        }
+    }
+    void FillProgressBar1()
+    {
+        prog.gameObject.GetComponent<UIProgressBar>().value = prog.gameObject.GetComponent<UIProgressBar>().value + 0.005f;
+
+        if (prog.gameObject.GetComponent<UIProgressBar>().value > progressbarOldValue)
+        {
+            // This cancels the pending 10-second destroy too, which is rescheduled for 5 seconds.
+            CancelInvoke();
+            Invoke("Deactiveobject", 5);
+            
+            if (prog.gameObject.GetComponent<UIProgressBar>().value > 0.95f)
+            {
+                prog.transform.parent.gameObject.SetActive(false);
+                SendMessageUpwards("EndSpawningCandies");
+            }
+        }
+    }
+    void Deactiveobject()
+    {
+        Destroy(this.gameObject);
+    }
+}

@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class PrivacyPolicyPanel : BasePanel
+{
+	 
+	void Start ()
+	{
+	}
+
+	/// <summary>
+	/// Closes this panel and returns to the one beneath it.
+	/// </summary>
+	public void OnOkButtonClicked()
+	{ 
+		Singleton<SoundManager>.Instance.PlayButtonSound();
+		GameNavigationController.Instance.PopMenu();
+	}
+}
