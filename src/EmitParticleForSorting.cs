@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[RequireComponent(typeof(ParticleEmitter))]
+public class EmitParticleForSorting : Singleton<EmitParticleForSorting>
+{
+	public void EmitTheParticles()
+	{
+		GetComponent<ParticleEmitter>().emit = true;
+	}
+}

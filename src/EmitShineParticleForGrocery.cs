@@ -1,0 +1,10 @@
+using UnityEngine;
+
+[RequireComponent(typeof(ParticleEmitter))]
+public class EmitShineParticleForGrocery : Singleton<EmitShineParticleForGrocery>
+{
+	public void EmitTheParticles()
+	{
+		GetComponent<ParticleEmitter>().emit = true;
+	}
+}
