@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The price scanner's parent, which carries its collider and drag. It hands the press and the
 /// release of the tool to the PriceDetector child, and is put back where it rests when it is
-/// turned off and on.
+/// turned off.
 /// </summary>
 public class ToolController : MonoBehaviour
 {
@@ -26,11 +26,6 @@ public class ToolController : MonoBehaviour
 	}
 
 	void OnDisable()
-	{
-		transform.localPosition = restPosition;
-	}
-
-	void OnEnable()
 	{
 		transform.localPosition = restPosition;
 	}
