@@ -79,11 +79,11 @@ public static class Program
 		}
 	}
 
-	// NAME#2 is the second object of that name, where names repeat (the candies).
+	// Active objects first; NAME#2 is the second object of that name, where names repeat (the candies).
 	public static GameObject Find(string name, Func<GameObject, bool> where)
 	{
 		string[] n = name.Split('#');
-		return Everything().Where(g => g.name == n[0] && where(g)).ElementAtOrDefault(n.Length > 1 ? int.Parse(n[1]) - 1 : 0)
+		return Everything().Where(g => g.name == n[0] && where(g)).OrderBy(g => !g.activeInHierarchy).ElementAtOrDefault(n.Length > 1 ? int.Parse(n[1]) - 1 : 0)
 			?? throw new ArgumentException("no " + name + " here");
 	}
 
