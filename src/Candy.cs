@@ -9,7 +9,7 @@ public class Candy : MonoBehaviour {
     void Start () {
         canAddPoint = false;
         // Every candy is destroyed 10 seconds after it spawns, whether it scored or not.
-        Invoke("Deactiveobject", 10);
+        Invoke("DestroyCandy", 10);
     }
 
     void OnCollisionEnter(Collision other)
@@ -23,10 +23,10 @@ public class Candy : MonoBehaviour {
             progressbarOldValue = prog.gameObject.GetComponent<UIProgressBar>().value;
             // Each match adds 0.05, filled in 0.005 steps every 0.02 s, so about ten ticks.
             progressbarOldValue = progressbarOldValue + 0.05f;
-            InvokeRepeating("FillProgressBar1", 0.001f, 0.02f);
+            InvokeRepeating("FillProgressBar", 0.001f, 0.02f);
         }
     }
-    void FillProgressBar1()
+    void FillProgressBar()
     {
         prog.gameObject.GetComponent<UIProgressBar>().value = prog.gameObject.GetComponent<UIProgressBar>().value + 0.005f;
 
@@ -34,7 +34,7 @@ public class Candy : MonoBehaviour {
         {
             // This cancels the pending 10-second destroy too, which is rescheduled for 5 seconds.
             CancelInvoke();
-            Invoke("Deactiveobject", 5);
+            Invoke("DestroyCandy", 5);
             
             if (prog.gameObject.GetComponent<UIProgressBar>().value > 0.95f)
             {
@@ -43,7 +43,7 @@ public class Candy : MonoBehaviour {
             }
         }
     }
-    void Deactiveobject()
+    void DestroyCandy()
     {
         Destroy(this.gameObject);
     }

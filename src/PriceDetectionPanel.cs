@@ -54,7 +54,7 @@ public class PriceDetectionPanel : BasePanel
 		if(itemNumber<9)
 		{
 			grid1.gameObject.GetComponents<TweenPosition>()[itemNumber].PlayForward();
-			Invoke("ActiveCollider",.5f);
+			Invoke("ActivateCollider",.5f);
 		}
 		else
 		{
@@ -63,7 +63,7 @@ public class PriceDetectionPanel : BasePanel
 
 		}
 	}
-	void ActiveCollider()
+	void ActivateCollider()
 	{
 		// itemNumber-1 is the item whose tween just played; the increment afterwards moves to the
 		// next one.
@@ -97,9 +97,9 @@ public class PriceDetectionPanel : BasePanel
 	void EnableMoney()
 	{
 		money.SetActive(true);
-		Invoke("EmitPArticle",0.5f);
+		Invoke("EmitParticle",0.5f);
 	}
-	void EmitPArticle()
+	void EmitParticle()
 	{
 		EmitShineParticles.Instance.EmitTheParticles();
 		nextButton.SetActive(true);

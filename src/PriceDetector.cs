@@ -55,10 +55,10 @@ public class PriceDetector : MonoBehaviour
             progressbarOldValue = prog.gameObject.GetComponent<UIProgressBar>().value;
             progressbarOldValue = progressbarOldValue + 0.125f;
             // Filling runs at 0.0125 per 0.02 s tick, which is ten ticks per item.
-            InvokeRepeating("FillProgressBar1", 0.001f, 0.02f);
+            InvokeRepeating("FillProgressBar", 0.001f, 0.02f);
         }
     }
-    void FillProgressBar1()
+    void FillProgressBar()
     {
         prog.gameObject.GetComponent<UIProgressBar>().value = prog.gameObject.GetComponent<UIProgressBar>().value + 0.0125f;
 
@@ -72,10 +72,10 @@ public class PriceDetector : MonoBehaviour
         {
             CancelInvoke();
             Invoke("SendItemDown", 0.3f);
-            Invoke("DectiveProgress", 1);
+            Invoke("DeactivateProgress", 1);
         }
     }
-    void DectiveProgress()
+    void DeactivateProgress()
     {
         prog.transform.parent.gameObject.SetActive(false);
         transform.parent.gameObject.GetComponent<BoxCollider>().enabled = false;
@@ -91,9 +91,9 @@ public class PriceDetector : MonoBehaviour
         Vector3 up = new Vector3(lowerPosition.transform.position.x, lowerPosition.transform.position.y, 0);
         TweenPosition.Begin(triggeredObject.gameObject, 0.5f, up, true);
         // The wait outlasts the 0.5 s drop tween before the next item is requested from ancestors.
-        Invoke("ActiveNext", 1);
+        Invoke("ActivateNext", 1);
     }
-    void ActiveNext()
+    void ActivateNext()
     {
         SendMessageUpwards("EnableNextItem");
     }

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Drives one sortable item. The parent object carries the drag, collider and tweens. Bag children
 /// are used as 0 = shown item texture, 1 = landing point, 2 = inside point, 3 =
-/// ThroughtIteminGarbage target.
+/// ThrowItemInGarbage target.
 /// </summary>
 public class SortingScreenItem : MonoBehaviour {
 
@@ -66,7 +66,7 @@ public class SortingScreenItem : MonoBehaviour {
 		}
 	}
 
-	void DectiveThis ()
+	void DeactivateThis ()
 	{
 		// Puts the parent back in the spawn pool before hiding it.
 		SpawingItems.Instance.leftItemsToSpawn.Add (transform.parent.gameObject);
@@ -149,7 +149,7 @@ public class SortingScreenItem : MonoBehaviour {
 		if(isRightObject)
 			Invoke ("SendBagBack", 0.6f);
 		else
-			Invoke ("ThroughtIteminGarbage", 0.4f);
+			Invoke ("ThrowItemInGarbage", 0.4f);
 
 	}
 
@@ -181,7 +181,7 @@ public class SortingScreenItem : MonoBehaviour {
 
 	}
 
-	void ThroughtIteminGarbage()
+	void ThrowItemInGarbage()
 	{
 		transform.parent.gameObject.GetComponent<TweenScale> ().PlayForward ();
 		triggeredBag.gameObject.GetComponent<TweenScale> ().PlayReverse ();
@@ -234,6 +234,6 @@ public class SortingScreenItem : MonoBehaviour {
 		toolDone = false;
 		isRightObject = false;
 		// Runs last, after the item is back in leftItemsContainer.
-		DectiveThis ();
+		DeactivateThis ();
 	}
 }
