@@ -2,12 +2,12 @@ using UnityEngine;
 
 public class Candy : MonoBehaviour {
 
-    bool canAddPoint;
+    bool pointAdded;
     public GameObject prog;
-    float progressbarOldValue;
+    float progressbarTargetValue;
     // Use this for initialization
     void Start () {
-        canAddPoint = false;
+        pointAdded = false;
         // Every candy is destroyed 10 seconds after it spawns, whether it scored or not.
         Invoke("DestroyCandy", 10);
     }
@@ -17,12 +17,12 @@ public class Candy : MonoBehaviour {
 
         // A candy scores when the object it hits is named like its texture, and only once.
         if (other.gameObject.name == gameObject.GetComponent<UITexture>().mainTexture.name 
-            && canAddPoint == false)
+            && pointAdded == false)
         {
-            canAddPoint = true;
-            progressbarOldValue = prog.gameObject.GetComponent<UIProgressBar>().value;
+            pointAdded = true;
+            progressbarTargetValue = prog.gameObject.GetComponent<UIProgressBar>().value;
             // Each match adds 0.05, filled in 0.005 steps every 0.02 s, so about ten ticks.
-            progressbarOldValue = progressbarOldValue + 0.05f;
+            progressbarTargetValue = progressbarTargetValue + 0.05f;
             InvokeRepeating("FillProgressBar", 0.001f, 0.02f);
         }
     }
@@ -30,7 +30,7 @@ public class Candy : MonoBehaviour {
     {
         prog.gameObject.GetComponent<UIProgressBar>().value = prog.gameObject.GetComponent<UIProgressBar>().value + 0.005f;
 
-        if (prog.gameObject.GetComponent<UIProgressBar>().value > progressbarOldValue)
+        if (prog.gameObject.GetComponent<UIProgressBar>().value > progressbarTargetValue)
         {
             // This cancels the pending 10-second destroy too, which is rescheduled for 5 seconds.
             CancelInvoke();

@@ -9,11 +9,11 @@ public static class DataProvider
     /// </summary>
     public static Dictionary<string, BaseItem> GetSelectionGamesDictionary()
     {
-        Dictionary<string, BaseItem> tempList = new Dictionary<string, BaseItem>();
-        tempList.Add("0", new BaseItem("0", "Game", BaseItem.CurrencyType.Default, 0.0f, false));
-        tempList.Add("1", new BaseItem("1", "ItemSorting", BaseItem.CurrencyType.Default, 0.0f, true));
-        tempList.Add("2", new BaseItem("2", "Game", BaseItem.CurrencyType.Default, 0.0f, false));
-        tempList.Add("3", new BaseItem("3", "CandyCollection", BaseItem.CurrencyType.Default, 0.0f, true));
-        return tempList;
+        Dictionary<string, BaseItem> gamesDictionary = new Dictionary<string, BaseItem>();
+        gamesDictionary.Add("0", new BaseItem("0", "Game", BaseItem.CurrencyType.Default, 0.0f, false));
+        gamesDictionary.Add("1", new BaseItem("1", "ItemSorting", BaseItem.CurrencyType.Default, 0.0f, true));
+        gamesDictionary.Add("2", new BaseItem("2", "Game", BaseItem.CurrencyType.Default, 0.0f, false));
+        gamesDictionary.Add("3", new BaseItem("3", "CandyCollection", BaseItem.CurrencyType.Default, 0.0f, true));
+        return gamesDictionary;
     }
 }

@@ -8,7 +8,7 @@ public class PriceDetector : MonoBehaviour
     public GameObject lowerPosition;
     GameObject triggeredObject;
     public GameObject prog;
-    float progressbarOldValue;
+    float progressbarTargetValue;
     public Vector2 starpos;
   
 	// Use this for initialization
@@ -52,8 +52,8 @@ public class PriceDetector : MonoBehaviour
             Vector3 up = new Vector3(upperPosition.transform.position.x, upperPosition.transform.position.y, 0);
             TweenPosition.Begin(other.gameObject, 0.5f, up, true);
             prog.transform.parent.gameObject.SetActive(true);
-            progressbarOldValue = prog.gameObject.GetComponent<UIProgressBar>().value;
-            progressbarOldValue = progressbarOldValue + 0.125f;
+            progressbarTargetValue = prog.gameObject.GetComponent<UIProgressBar>().value;
+            progressbarTargetValue = progressbarTargetValue + 0.125f;
             // Filling runs at 0.0125 per 0.02 s tick, which is ten ticks per item.
             InvokeRepeating("FillProgressBar", 0.001f, 0.02f);
         }
@@ -62,7 +62,7 @@ public class PriceDetector : MonoBehaviour
     {
         prog.gameObject.GetComponent<UIProgressBar>().value = prog.gameObject.GetComponent<UIProgressBar>().value + 0.0125f;
 
-        if (prog.gameObject.GetComponent<UIProgressBar>().value > progressbarOldValue)
+        if (prog.gameObject.GetComponent<UIProgressBar>().value > progressbarTargetValue)
         {
             CancelInvoke();
             Invoke("SendItemDown", 0.3f);
@@ -88,8 +88,8 @@ public class PriceDetector : MonoBehaviour
     void SendItemDown()
     {
         triggeredObject.gameObject.GetComponent<UITexture>().depth = 4;
-        Vector3 up = new Vector3(lowerPosition.transform.position.x, lowerPosition.transform.position.y, 0);
-        TweenPosition.Begin(triggeredObject.gameObject, 0.5f, up, true);
+        Vector3 down = new Vector3(lowerPosition.transform.position.x, lowerPosition.transform.position.y, 0);
+        TweenPosition.Begin(triggeredObject.gameObject, 0.5f, down, true);
         // The wait outlasts the 0.5 s drop tween before the next item is requested from ancestors.
         Invoke("ActivateNext", 1);
     }

@@ -48,9 +48,9 @@ public class RateScript : BasePanel
 	{
 		Singleton<SoundManager>.Instance.PlayButtonSound();
 		// Star objects are named by their rating, for example "3" gives three full stars.
-		int stars = int.Parse(star.gameObject.name);
-		Enable(stars);
-		currentStars = stars;
+		int starCount = int.Parse(star.gameObject.name);
+		Enable(starCount);
+		currentStars = starCount;
 	}
 
 	public void btnNotNow()

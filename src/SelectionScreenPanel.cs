@@ -4,7 +4,7 @@ public class SelectionScreenPanel : BasePanel
 {
 	public ParticleEmitter[] part;
 	public GameObject grid;
-	BaseItem itemsToUnlock;
+	BaseItem itemToUnlock;
 	public GameObject[] gameInGrid;
 	void Start()
 	{
@@ -44,7 +44,7 @@ public class SelectionScreenPanel : BasePanel
 	}
 	public void OnCharacterSelection(GameObject character)
 	{
-		itemsToUnlock=Singleton<GameManager>.Instance.gameSelectionDictionary[character.name];
+		itemToUnlock=Singleton<GameManager>.Instance.gameSelectionDictionary[character.name];
 		if(!Singleton<GameManager>.Instance.gameSelectionDictionary[character.name].isLocked)
 		{
 			// Game objects are named by their number, which also indexes part and chooses the
@@ -58,7 +58,7 @@ public class SelectionScreenPanel : BasePanel
 		}
 		else
 		{
-			Singleton<InAppPurchases>.Instance.itemToUnlock=itemsToUnlock;
+			Singleton<InAppPurchases>.Instance.itemToUnlock=itemToUnlock;
 			// Child 1's first child carries both the dictionary key and the texture shown in the
 			// unlock popup.
 			Singleton<InAppPurchases>.Instance.itemToUnlockText=Singleton<GameManager>.Instance.gameSelectionDictionary[character.transform.GetChild(1).transform.GetChild(0).name].itemName;

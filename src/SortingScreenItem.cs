@@ -20,7 +20,7 @@ public class SortingScreenItem : MonoBehaviour {
 	bool entered;
 	public GameObject leftItemsContainer;
 	public GameObject[] bagsUITexture;
-	bool canthrough;
+	bool canThrow;
 	// Use this for initialization
 	void Start () {
 		// pressed starts true, so OnTriggerStay ignores bags until the first release.
@@ -28,7 +28,7 @@ public class SortingScreenItem : MonoBehaviour {
 		entered = true;
 		toolDone = false;
 		isRightObject = false;
-		canthrough = false;
+		canThrow = false;
 	}
 
 
@@ -55,7 +55,7 @@ public class SortingScreenItem : MonoBehaviour {
 
 		// Only a release outside every bag goes back to Bottom. Inside a bag, pressed is now
 		// false, so OnTriggerStay takes the drop on the next physics step.
-		if(!toolDone && !canthrough)
+		if(!toolDone && !canThrow)
 		{
 			Vector3 newPos = new Vector3 (Bottom.transform.position.x,Bottom.transform.position.y,0f);
 			TweenPosition.Begin (transform.parent.gameObject, 0.2f, newPos, true);
@@ -122,7 +122,7 @@ public class SortingScreenItem : MonoBehaviour {
 
 		if(other.gameObject.tag == "TopLeftBag" || other.gameObject.tag == "TopRightBag" || other.gameObject.tag == "BottomLeftBag" || other.gameObject.tag == "BottomRightBag")
 		{
-			canthrough = true;
+			canThrow = true;
 		}
 	}
 
@@ -130,7 +130,7 @@ public class SortingScreenItem : MonoBehaviour {
 
 		if(other.gameObject.tag == "TopLeftBag" || other.gameObject.tag == "TopRightBag" || other.gameObject.tag == "BottomLeftBag" || other.gameObject.tag == "BottomRightBag")
 		{
-			canthrough = false;
+			canThrow = false;
 		}
 	}
 
@@ -205,7 +205,7 @@ public class SortingScreenItem : MonoBehaviour {
 		transform.parent.parent = leftItemsContainer.transform;
 		entered = true;
 		pressed = true;
-		canthrough = false;
+		canThrow = false;
 
 		// toolDone means a bag was reached, so its raised depths 10/11 must drop back.
 		if(toolDone)
@@ -223,11 +223,11 @@ public class SortingScreenItem : MonoBehaviour {
 			triggeredBag.gameObject.GetComponents<TweenScale>()[1].ResetToBeginning();
 			triggeredBag.gameObject.GetComponents<TweenScale>()[1].PlayForward();
 
-			// The int max is exclusive, so cc is 0..Count-1. bagItem must not be empty when a
-			// right item lands.
-			int cc = Random.Range(0,bagItem.Count);
+			// The int max is exclusive, so pictureIndex is 0..Count-1. bagItem must not be empty when
+			// a right item lands.
+			int pictureIndex = Random.Range(0,bagItem.Count);
 
-			triggeredBag.transform.GetChild (0).gameObject.GetComponent<UITexture>().mainTexture = bagItem[cc];
+			triggeredBag.transform.GetChild (0).gameObject.GetComponent<UITexture>().mainTexture = bagItem[pictureIndex];
 			triggeredBag.transform.GetChild (0).gameObject.GetComponent<UITexture>().MakePixelPerfect ();
 		}
 
