@@ -5,10 +5,11 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job of the game, played through the start's scene and commands, then the rules.
-public class JobTests
+// One test for each thing the game offers, played through the start's scene and commands, then
+// the rules.
+public class GameTests
 {
-	public JobTests()
+	public GameTests()
 	{
 		Scene.Build();
 		Engine.Run(0.1f);
